@@ -119,7 +119,7 @@ public class BallEnhanced : MonoBehaviour
                                 scoreController.incrementNumberOfBalls();
                             }
                         }
-                        else if (transform.position.x >= 17)
+                        if (transform.position.x >= 17)
                         {
                             if ((deliveryIndex == 1 || deliveryIndex == 3 || deliveryIndex == 4) && !missed)
                             {   

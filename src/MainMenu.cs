@@ -11,6 +11,6 @@ public class MainMenu : MonoBehaviour
     }
 
     public void showLeaderBoard() { 
-        
+        LeaderboardCs.renderInUI();
     }
 }

@@ -301,7 +301,7 @@ public class UpdatedBall : MonoBehaviour
 
 	public void callInitializeUpwardBowling()
     {
-        
+        initializeUpwardBowlingImproved(pitchingPointGlobal, upwardBowlingLengthGlobal);
     }
 
 	/// <summary>
