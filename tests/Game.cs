@@ -58,9 +58,68 @@ static class Game
             throw new TimeoutException("condition not reached");
     }
 
+    public const string account = "1001,Asha Rao,asha@example.com";
+
+    public static LoginScript loginScript => get<LoginScript>("LoginScript");
+
+    public static void login()
+    {
+        run("LoginScript.facebookLogin");
+        until(() => loginScript.firebaseUID != "" && loginScript.name != "");
+        frames(10);
+    }
+
+    // Writes database.json before the start: the seed with one change to its JSON text.
+    public static Action<string> database(string from, string to) => folder =>
+        File.WriteAllText(Path.Combine(folder, "database.json"), File.ReadAllText(Host.databaseSeed).Replace(from, to));
+
+    // A value of the database file, by path such as "Leaders/<uid>/runs".
+    public static string stored(string path)
+    {
+        var node = System.Text.Json.Nodes.JsonNode.Parse(File.ReadAllText(Path.Combine(data, "database.json")));
+        foreach (var key in path.Split('/'))
+            node = node?[key];
+        return node?.ToJsonString().Trim('"');
+    }
+
     public static GameObject obj(string path) => Host.find(path);
     public static T get<T>(string path) => Host.find(path).GetComponent<T>();
     public static string text(string path) => get<Text>(path).text;
     public static bool shown(string path) => Host.find(path).activeInHierarchy;
-    public static string database => File.ReadAllText(Path.Combine(data, "database.json"));
+}
+
+// Batting helpers: the scene's ball, bowled one delivery after another.
+static class Bat
+{
+    public static BallEnhanced ball => Game.get<BallEnhanced>("World/Ball");
+
+    // Steps until the next delivery leaves the bowler's hand; answers its index.
+    public static int nextBall()
+    {
+        Game.until(() => ball.travelTime > 0 && ball.travelTime < 0.015f, 3000);
+        return ball.deliveryIndex;
+    }
+
+    // Taps so that the bat meets the ball at travel time t.
+    public static void tapAt(float t)
+    {
+        Game.until(() => ball.travelTime >= t - 0.025f, 400);
+        Game.run("tap");
+        Game.frames(2);
+    }
+
+    // Taps in the delivery's window for a four: Good.
+    public static void four(int delivery) =>
+        tapAt((delivery == 5 ? ball.ballTimingList[5].timeOne : ball.ballTimingList[delivery].timeThree) + 0.02f);
+
+    // Plays StartGame, a four, then out (caught, or bowled for delivery 5), until the game-over panel.
+    public static void playFourThenOut()
+    {
+        Game.run("BeatScreen.StartGame");
+        four(nextBall());
+        int second = nextBall();
+        if (second != 5)
+            tapAt(ball.ballTimingList[second].timeFive + 0.02f);
+        Game.until(() => Game.shown("Canvas/GameOver"), 1000);
+    }
 }
