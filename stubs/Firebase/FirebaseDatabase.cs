@@ -135,7 +135,8 @@ namespace Firebase.Database
                         node[entry.Key] = value;
                     else
                         node.Remove(entry.Key);
-                File.WriteAllText(file, JsonSerializer.Serialize(root, new JsonSerializerOptions { WriteIndented = true }));
+                File.WriteAllText(file + ".new", JsonSerializer.Serialize(root, new JsonSerializerOptions { WriteIndented = true }));
+                File.Move(file + ".new", file, true);
             }
         }
     }
