@@ -57,6 +57,24 @@ public class RuleTests
     }
 
     [Fact]
+    public void fieldersGrabOnesAndTwosAndTakeCatches()
+    {
+        foreach (int delivery in Enumerable.Range(0, 5))
+            foreach (var (window, fielding, runs) in new[] { (0, "grab_n_throw", "1"), (1, "grab_n_throw", "2"), (4, "catch_n_throw", "0") })
+            {
+                Game.start();
+                Game.run("BallEnhanced.startBowlingImproved " + delivery);
+                Bat.nextBall();
+                var timings = Bat.ball.ballTimingList[delivery];
+                Bat.tapAt(new[] { timings.timeOne, timings.timeTwo, timings.timeThree, timings.timeFour, timings.timeFive }[window] + 0.02f);
+                Game.until(() => Game.text("Canvas/Score/Balls") == "Balls : 1", 600);
+                Assert.Contains(fielding, output);
+                Assert.Equal(runs, Game.text("Canvas/Score/Runs"));
+                Assert.Equal(window == 4, Bat.ball.gameEnded);
+            }
+    }
+
+    [Fact]
     public void lastBallsKeepTheSixMostRecent()
     {
         Game.start();
