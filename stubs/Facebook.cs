@@ -17,12 +17,11 @@ namespace Facebook.Unity
     public delegate void HideUnityDelegate(bool isUnityShown);
     public delegate void FacebookDelegate<T>(T result) where T : IResult;
 
-    public enum HttpMethod { GET, POST, DELETE }
+    public enum HttpMethod { GET }
 
     public interface IResult
     {
         string Error { get; }
-        bool Cancelled { get; }
         string RawResult { get; }
     }
 
@@ -33,7 +32,6 @@ namespace Facebook.Unity
     class Result : ILoginResult, IGraphResult
     {
         public string Error { get; set; }
-        public bool Cancelled { get; set; }
         public string RawResult { get; set; }
     }
 
@@ -78,7 +76,7 @@ namespace Facebook.Unity
             var account = (Host.facebookAccount ?? "").Split(',').Select(part => part.Trim()).ToArray();
             if (account.Length < 3 || account[0] == "")
             {
-                callback(new Result { Cancelled = true, RawResult = "{\"cancelled\":true}" });
+                callback(new Result { RawResult = "{\"cancelled\":true}" });
                 return;
             }
             AccessToken.CurrentAccessToken = token(account[0], account[1], account[2]);

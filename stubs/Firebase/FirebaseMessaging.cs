@@ -9,7 +9,6 @@ namespace Firebase.Messaging
 {
     public class FirebaseNotification
     {
-        public string Title { get; internal set; }
         public string Body { get; internal set; }
 
         public override string ToString() => Body;

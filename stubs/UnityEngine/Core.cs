@@ -17,14 +17,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) => Host.destroyLater(obj);
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            if (original is GameObject gameObject)
-                return Host.instantiate(gameObject) as T;
-            var component = (Component)(Object)original;
-            var copy = Host.instantiate(component.gameObject);
-            return copy.components[component.gameObject.components.IndexOf(component)] as T;
-        }
+        public static T Instantiate<T>(T original) where T : Object => Host.instantiate(original as GameObject) as T;
 
         public override string ToString() => name;
     }
@@ -35,8 +28,6 @@ namespace UnityEngine
         internal bool active = true;
 
         public Transform transform { get; }
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {

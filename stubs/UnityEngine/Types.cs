@@ -104,7 +104,6 @@ namespace UnityEngine
     {
         public static float time { get; private set; }
         public static int frameCount { get; private set; }
-        public static float deltaTime => Host.frameTime;
         public static float unscaledDeltaTime => Host.frameTime;
         public static float fixedDeltaTime => Host.frameTime;
         public static float timeScale { get; set; } = 1;
@@ -185,7 +184,7 @@ namespace UnityEngine
         }
     }
 
-    public enum RuntimePlatform { OSXPlayer, WindowsPlayer, LinuxPlayer, WebGLPlayer, Android, IPhonePlayer }
+    public enum RuntimePlatform { OSXPlayer, WindowsPlayer, LinuxPlayer, WebGLPlayer }
 
     public static class Application
     {
@@ -247,7 +246,7 @@ namespace UnityEngine
         public static void LogException(Exception exception) => Host.writeLog("Exception: " + exception);
     }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight }
+    public enum TextAnchor { UpperLeft }
 
     public class GUIStyleState
     {
