@@ -237,8 +237,8 @@ public class JobTests
         Game.run("PushNotification.unsubscribe", "push news Again");
         Assert.Contains("push: not delivered", output);
         Game.start();
-        Game.run("quit");
-        Assert.False(Firebase.Messaging.FirebaseMessaging.send(GameScene.pushTopic, "after quit"));
+        Game.run("quit", "push news After quit");
+        Assert.Contains("push: not delivered", output);
     }
 
     [Fact]
