@@ -366,6 +366,7 @@ public class LoginScript : MonoBehaviour
 			print("callSubmitScore "+name+" "+uid+"  "+runs);
 			if(FB.IsLoggedIn){
 				submitScore(name,uid,email,proPic,runs,balls,sixes,fours);
+				scoreController.setLocalHighScore(runs);
 			}
 			
 		}

@@ -192,7 +192,6 @@ public class ScoreController : MonoBehaviour
 		{
 			 loginScript.callSubmitScore(globalScore,numberOfBalls,numberOfSixes,numberOfFours);
 
-			localHighscore = (int)globalScore;
 			PlayerPrefs.SetInt("localHighscore", (int)globalScore);
 			PlayerPrefs.Save();
 		}

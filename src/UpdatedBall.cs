@@ -135,6 +135,7 @@ public class UpdatedBall : MonoBehaviour
     //this release pitching point is for x and z only
     public void initializeBowling(Vector3 releasePoint, Vector3 pitchingPoint)
     {
+        xFracjourneyGlobal = 0;
         pitchingLengthGlobal = findPitchingLength(releasePoint, pitchingPoint);
         print("Pitching Length " + pitchingLengthGlobal);
         bowlingHeightGlobal = findBowlingHeight(releasePoint);

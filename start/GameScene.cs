@@ -136,6 +136,8 @@ public static class GameScene
         for (int i = 1; i < cameras.Length; i++)
             cameras[i].GetComponent<Camera>().enabled = false;
         add<CameraFlash>("CameraFlash").flashes = Enumerable.Range(1, 3).Select(i => hidden("World/Flashes/Flash" + i)).ToArray();
+        for (int i = 1; i <= 3; i++)
+            image("World/Flashes/Flash" + i, "flash" + i);
 
         // The score board, with a duplicate as the game shows it twice.
         var scoreAnimation = add<ScoreText_animation>("ScoreText_animation");
@@ -185,6 +187,8 @@ public static class GameScene
         var pluck = add<Pluckcard>("Pluckcard");
         pluck.sixs = new[] { hidden("Canvas/PluckCard/Six1"), hidden("Canvas/PluckCard/Six2") };
         pluck.fours = new[] { hidden("Canvas/PluckCard/Four1"), hidden("Canvas/PluckCard/Four2") };
+        foreach (var pluckCard in new[] { "Six1", "Six2", "Four1", "Four2" })
+            image("Canvas/PluckCard/" + pluckCard, pluckCard.ToLower());
 
         ball.batsman = batsman;
         ball.batsmanAnimator = animator("World/Batsman");

@@ -52,10 +52,9 @@ public class JobTests
     }
 
     [Fact]
-    public void gameOverShowsTheScoreAndSubmitsAHigherOne()
+    public void gameOverShowsTheScoreAndALoginSubmitsIt()
     {
         Game.start(Game.account);
-        Game.login();
         Bat.playFourThenOut();
         Assert.Equal("4", Game.text("Canvas/GameOver/Runs"));
         Assert.Equal("2", Game.text("Canvas/GameOver/Balls"));
@@ -63,11 +62,20 @@ public class JobTests
         Assert.Equal("0", Game.text("Canvas/GameOver/Sixes"));
         Assert.Equal("200", Game.text("Canvas/GameOver/StrikeRate"));
         Assert.Equal(4, PlayerPrefs.GetInt("localHighscore", 0));
-        Game.until(() => Game.stored($"Leaders/{Game.loginScript.firebaseUID}/runs") == "4");
-        Assert.Equal("Asha Rao", Game.stored($"Leaders/{Game.loginScript.firebaseUID}/name"));
+        Assert.True(Game.shown("Canvas/GameOver/FacebookLogin"));
+        Game.login();
+        string leader = $"Leaders/{Game.loginScript.firebaseUID}/";
+        Assert.Equal("4", Game.stored(leader + "runs"));
+        Assert.Equal("Asha Rao", Game.stored(leader + "name"));
+        Assert.Equal("https://images.example.com/players/1001.png", Game.stored(leader + "proPic"));
         Assert.True(Game.shown("Canvas/GameOver/Share"));
         Assert.False(Game.shown("Canvas/GameOver/FacebookLogin"));
         Assert.Equal("Asha Rao", Game.text("Canvas/GameOver/PlayerName"));
+        Game.until(() => Game.get<Image>("Canvas/GameOver/PlayerImage").sprite.name == "");
+        Game.run("LoginScript.getLeaders");
+        Game.until(() => Game.obj("Canvas/Leaderboard/List/Content").transform.childCount == 4);
+        Game.run("ScoreController.resetScore", "ScoreController.incrementScore 2", "ScoreController.gameOverFunction");
+        Assert.Equal("4", Game.stored(leader + "runs"));
     }
 
     [Fact]
@@ -92,12 +100,20 @@ public class JobTests
         Game.until(() => Game.loginScript.firebaseUID != "");
         Assert.True(Game.shown("Canvas/MainMenu/Logout"));
         Assert.Equal("Asha Rao", Game.loginScript.name);
+        Game.run("ScoreController.incrementScore 13", "ScoreController.gameOverFunction");
 
         Game.run("LoginScript.facebookLogin");
         Assert.True(Game.shown("Canvas/MainMenu/Login"));
         Assert.Equal("Player", Game.text("Canvas/GameOver/PlayerName"));
         Assert.Equal("default_profile", Game.get<Image>("Canvas/MainMenu/Picture").sprite.name);
         Assert.Equal("", PlayerPrefs.GetString("tname", "x"));
+
+        Game.run("quit");
+        Game.start(Game.account, keepData: Game.data);
+        Game.login();
+        Game.until(() => Game.get<ScoreController>("ScoreController").localHighscore == 13);
+        Game.run("ScoreController.incrementScore 4", "ScoreController.gameOverFunction");
+        Assert.Equal("13", Game.stored($"Leaders/{Game.loginScript.firebaseUID}/runs"));
     }
 
     [Fact]
@@ -166,7 +182,7 @@ public class JobTests
         Game.run("set Email asha@example.com", "set Phone 5550100", "LoginScript.callSubmitContactDetails");
         Assert.False(Game.shown("Canvas/Claim"));
         Assert.Equal("Contact you soon.", Game.text("Canvas/Alert/Text"));
-        Game.until(() => Game.stored("Contacts/contactPhone") == "5550100");
+        Assert.Equal("5550100", Game.stored("Contacts/contactPhone"));
         Assert.Equal("asha@example.com", Game.stored("Contacts/contactEmail"));
         Game.run("wait 2.1");
         Assert.False(Game.shown("Canvas/Alert"));
@@ -198,10 +214,11 @@ public class JobTests
         Game.run("ScoreController.gameOverFunction", "pause");
         Assert.Equal(1, PlayerPrefs.GetInt("gamesCountExtra", 0));
         string uid = Game.loginScript.firebaseUID;
-        Game.run("ExitWindow.exitGame", "wait 0.02");
+        Game.run("ExitWindow.exitGame");
+        Assert.Equal("1", Game.stored($"Leaders/{uid}/numberOfGames"));
+        Game.run("wait 0.02");
         Assert.Contains("quit", output);
         Assert.True(Host.closed);
-        Game.until(() => Game.stored($"Leaders/{uid}/numberOfGames") == "1");
         Assert.Equal(0, PlayerPrefs.GetInt("gamesCountExtra", 9));
     }
 
@@ -245,8 +262,8 @@ public class JobTests
     public void camerasSwitchInOrderThenTheLogoAndTitleShow()
     {
         Game.start();
-        Game.run("wait 1");
-        Assert.Single(Enumerable.Range(1, 3), i => Game.shown("World/Flashes/Flash" + i));
+        Game.run("wait 3", "screen");
+        Assert.Single(output.Split('\n'), line => line.StartsWith("World/Flashes/Flash"));
         for (int i = 0; i < 3; i++)
             Game.run("CameraHandler.enableNextCamera");
         Assert.Equal(new[] { false, false, false, true },
@@ -279,6 +296,9 @@ public class JobTests
         Game.run("UpdatedBall.callInitializeSix");
         Assert.Equal(0, ball.initialXGlobal);
         Assert.Equal(80, ball.pitchingLengthGlobal);
+        Game.run("wait 2", "UpdatedBall.callInitializeBowling", "wait 0.02");
+        Assert.InRange(ball.transform.localPosition.x, 0, 6);
+        Game.until(() => ball.transform.localPosition.x >= 11.99f, 100);
     }
 
     [Fact]
@@ -299,7 +319,9 @@ public class JobTests
             "Fielder.startGrabAnimation", "Batsman.startBatting", "Batsman.OnTriggerEnter Ball", "tap", "wait 0.04");
         Assert.Contains("animation: World/Stumps/Stump3 fallStatus=1", output);
         Assert.Contains("animation: Canvas/Score/LastBalls/Ball3 pop", output);
-        Assert.True(Game.shown("Canvas/PluckCard/Six2"));
+        Game.run("screen");
+        Assert.Contains("Canvas/PluckCard/Six1: sprite six1", output);
+        Assert.Contains("Canvas/PluckCard/Six2: sprite six2", output);
         Assert.Contains("animation: World/Fielder1 grab_n_throw", output);
         Assert.Contains("Collider name Ball", log);
         Assert.Contains("animation: DemoScript play CoverDrive", output);

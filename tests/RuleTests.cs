@@ -116,8 +116,8 @@ public class RuleTests
         Game.login();
         string runs = $"Leaders/{Game.loginScript.firebaseUID}/runs";
         Game.run("ScoreController.incrementScore 5", "ScoreController.gameOverFunction");
-        Game.until(() => Game.stored(runs) == "5");
-        Game.run("ScoreController.resetScore", "ScoreController.incrementScore 3", "ScoreController.gameOverFunction", "wait 0.1");
+        Assert.Equal("5", Game.stored(runs));
+        Game.run("ScoreController.resetScore", "ScoreController.incrementScore 3", "ScoreController.gameOverFunction");
         Assert.Equal("5", Game.stored(runs));
         Assert.Equal(5, PlayerPrefs.GetInt("localHighscore", 0));
     }
@@ -134,7 +134,7 @@ public class RuleTests
         Assert.Null(Game.stored(games));
         Assert.Equal(10, PlayerPrefs.GetInt("gamesCountExtra", 0));
         Game.run("ScoreController.gameOverFunction", "pause");
-        Game.until(() => Game.stored(games) == "11");
+        Assert.Equal("11", Game.stored(games));
         Assert.Equal(0, PlayerPrefs.GetInt("gamesCountExtra", 9));
     }
 

@@ -1,5 +1,7 @@
 // Stand-in for Firebase Auth (sign-in service: plain stand-in). A Facebook access token signs in a
 // user whose UserId is derived from the token, so each Facebook account keeps the same UserId.
+// The sign-in completes about half a second later, as the round trip to the server does on a
+// device, so the Graph requests that the same login starts (name, email, picture) answer first.
 using System;
 using System.Security.Cryptography;
 using System.Text;
@@ -33,8 +35,9 @@ namespace Firebase.Auth
 
         public FirebaseUser CurrentUser { get; private set; }
 
-        public Task<FirebaseUser> SignInWithCredentialAsync(Credential credential) => Task.Run(() =>
+        public Task<FirebaseUser> SignInWithCredentialAsync(Credential credential) => Task.Run(async () =>
         {
+            await Task.Delay(500);
             if (string.IsNullOrEmpty(credential.accessToken))
                 throw new InvalidOperationException("The supplied auth credential is malformed.");
             var digest = SHA256.HashData(Encoding.UTF8.GetBytes("facebook:" + credential.accessToken));

@@ -1,7 +1,8 @@
 // Small replacement for the Firebase Realtime Database (the server can't be had here): one JSON
 // tree kept in database.json in the host's data folder, made from the shipped seed
 // (database-seed.json) when it does not exist yet. Whole numbers read back as long, as Firebase
-// gives them. Reads and writes run off the main thread, as with Firebase, under one lock.
+// gives them. Reads run off the main thread, as with Firebase; a write is applied and saved before
+// UpdateChildrenAsync returns, as Firebase applies it to its local copy at once. One lock guards both.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -59,7 +60,7 @@ namespace Firebase.Database
                             children[property.Name] = value;
                     return children.Count > 0 ? children : null;
                 case JsonValueKind.Number:
-                    return element.TryGetInt64(out long whole) ? whole : element.GetDouble();
+                    return element.TryGetInt64(out long whole) ? (object)whole : element.GetDouble();
                 case JsonValueKind.String:
                     return element.GetString();
                 case JsonValueKind.True:
@@ -168,7 +169,11 @@ namespace Firebase.Database
         public DatabaseReference Child(string pathString) =>
             new DatabaseReference(database, path.Concat(pathString.Split('/', StringSplitOptions.RemoveEmptyEntries)).ToArray());
 
-        public Task UpdateChildrenAsync(IDictionary<string, object> update) => Task.Run(() => database.update(path, update));
+        public Task UpdateChildrenAsync(IDictionary<string, object> update)
+        {
+            database.update(path, update);
+            return Task.CompletedTask;
+        }
     }
 
     public class DataSnapshot
