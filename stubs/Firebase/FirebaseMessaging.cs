@@ -37,7 +37,6 @@ namespace Firebase.Messaging
         static readonly object gate = new object();
         static readonly HashSet<string> topics = new HashSet<string>();
         static EventHandler<MessageReceivedEventArgs> messageHandlers;
-        static EventHandler<TokenReceivedEventArgs> tokenHandlers;
         static readonly string token = Guid.NewGuid().ToString("N");
 
         internal static void reset()
@@ -46,7 +45,6 @@ namespace Firebase.Messaging
             {
                 topics.Clear();
                 messageHandlers = null;
-                tokenHandlers = null;
             }
         }
 
@@ -58,12 +56,8 @@ namespace Firebase.Messaging
 
         public static event EventHandler<TokenReceivedEventArgs> TokenReceived
         {
-            add
-            {
-                lock (gate) tokenHandlers += value;
-                value(null, new TokenReceivedEventArgs { Token = token });
-            }
-            remove { lock (gate) tokenHandlers -= value; }
+            add => value(null, new TokenReceivedEventArgs { Token = token });
+            remove { }
         }
 
         public static Task Subscribe(string topic)
