@@ -62,8 +62,9 @@ public class AdManagement : MonoBehaviour
     public void showInterstitialAd()
     {
         interstitial.Show();
-        // The next interstitial is requested right after showing, reusing the same request, so one
-        // is loading for the next call.
+        // A shown interstitial loads no other, so the next one is a new object, requested right
+        // after showing with the same request, so one is loading for the next call.
+        interstitial = new InterstitialAd(adUnitIdInterstitial);
         loadInterstitialAd();
         print("ad showing");
         

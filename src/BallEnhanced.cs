@@ -346,6 +346,7 @@ public class BallEnhanced : MonoBehaviour
                 if (deliveryIndex == 5)
                 {
                     earlyLateText.text = "Late";
+                    earlyLateText.gameObject.SetActive(true);
                 }
                 else
                 {
@@ -361,6 +362,7 @@ public class BallEnhanced : MonoBehaviour
                 if (deliveryIndex == 5)
                 {
                     earlyLateText.text = "Late";
+                    earlyLateText.gameObject.SetActive(true);
                 }
                 else
                 {

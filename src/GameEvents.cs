@@ -23,6 +23,7 @@ public class GameEvents : MonoBehaviour {
 		transparentBg.SetActive(true);
 		displayObject.SetActive (true);
 		AnimatorStateInfo temp = displayObject.GetComponent<Animator> ().GetCurrentAnimatorStateInfo (0);
+		StopAllCoroutines ();
 		StartCoroutine (resetAnimation (temp.length));
 	}
 

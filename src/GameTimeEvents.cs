@@ -44,8 +44,9 @@ public class GameTimeEvents : MonoBehaviour
                 print("invalid key!");
                 break;
         }
-        // Runs for every key, including invalid ones. Each call's timer hides all three objects,
-        // so an earlier call can hide a newer event early.
+        // Runs for every key, including invalid ones. The newest call's timer alone hides all
+        // three objects, so an earlier call cannot hide a newer event early.
+        StopAllCoroutines();
         StartCoroutine(resetAnimation(2.0f));
     }
 

@@ -175,6 +175,7 @@ public class LoginScript : MonoBehaviour
 						print("==============="+"UR SCORE"+"============"+snapshot.Value+"==============================");
 						print("=========================================================");   
 
+						if(snapshot.Value != null)
 						UnityMainThreadDispatcher.Instance().Enqueue(() =>
 						{
 							 scoreController.setLocalHighScore((long)snapshot.Value);
@@ -382,6 +383,7 @@ public class LoginScript : MonoBehaviour
 				if(task.IsCompleted){
 						DataSnapshot snapshot = task.Result;
 						print("#########################numberOfGames######################## "+snapshot.Value);
+						if(snapshot.Value != null)
 						UnityMainThreadDispatcher.Instance().Enqueue(() =>
 						{
 							 scoreController.updateGamesCount((long)snapshot.Value);
@@ -430,7 +432,7 @@ public class LoginScript : MonoBehaviour
 						print("DataSnapshot ok 2");
 						DataSnapshot snapshot = task.Result;
 						Dictionary<string, System.Object> l_leaders = snapshot.Value as Dictionary<string, System.Object>;
-						print("DataSnapshot "+l_leaders.Count); 
+						print("DataSnapshot "+l_leaders?.Count); 
 						foreach (DataSnapshot childSnapshot in snapshot.Children) {                                         
     						long runs=(long)((Dictionary<string, System.Object>)childSnapshot.Value)["runs"];
 							print("runs "+runs);
@@ -483,7 +485,7 @@ public class LoginScript : MonoBehaviour
 						print("DataSnapshot ok 2");
 						DataSnapshot snapshot = task.Result;
 						Dictionary<string, System.Object> l_leaders = snapshot.Value as Dictionary<string, System.Object>;
-						print("DataSnapshot "+l_leaders.Count); 
+						print("DataSnapshot "+l_leaders?.Count); 
 						foreach (DataSnapshot childSnapshot in snapshot.Children) {                                         
     						long runs=(long)((Dictionary<string, System.Object>)childSnapshot.Value)["runs"];
 							print("runs "+runs);

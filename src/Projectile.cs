@@ -194,7 +194,7 @@ public class Projectile : MonoBehaviour
 
     private float findXZAngle()
     {
-        return Mathf.Atan((endingPoint.z - startingPoint.z) / (endingPoint.x - startingPoint.x));
+        return Mathf.Atan2(endingPoint.z - startingPoint.z, endingPoint.x - startingPoint.x);
     }
 
 

@@ -145,7 +145,7 @@ public class UpdatedBall : MonoBehaviour
         xZAngleGlobal = findXZAngle(releasePoint, pitchingPoint);
         print("XZ angle " + xZAngleGlobal);
         initialZGlobal = findInitialZ(releasePoint);
-        initialXGlobal = 0;
+        initialXGlobal = releasePoint.x;
 		bowlingGlobal = true;
     }
 
@@ -193,12 +193,12 @@ public class UpdatedBall : MonoBehaviour
     }
 
     /// <summary>
-    /// Atan of the ratio returns −π/2 to π/2, so the sign of the x difference is lost. Equal x
-    /// gives ±π/2 or NaN.
+    /// Atan2 keeps the sign of the x difference, so a pitching point at smaller x gives an angle
+    /// near π.
     /// </summary>
     public float findXZAngle(Vector3 releasePoint, Vector3 pitchingPoint)
     {
-        float angle = Mathf.Atan((pitchingPoint.z - releasePoint.z) / (pitchingPoint.x - releasePoint.x));
+        float angle = Mathf.Atan2(pitchingPoint.z - releasePoint.z, pitchingPoint.x - releasePoint.x);
         print("findXZAngle " + angle);
         return angle;
     }
@@ -256,12 +256,12 @@ public class UpdatedBall : MonoBehaviour
     /// <summary>
     /// The end height equals the straight-line rise tan(angle)·length, so findInitialVelocity
     /// divides by zero. The velocity becomes infinite and the gravity term drops out, making this
-    /// leg a straight line from local height 0. Travel is still measured against
-    /// pitchingLengthGlobal, which is left unchanged.
+    /// leg a straight line from local height 0, upwardBowlingLength long.
     /// </summary>
     public void initializeUpwardBowlingImproved(Vector3 pitchingPoint, float upwardBowlingLength)
     {
         xFracjourneyGlobal = 0;
+        pitchingLengthGlobal = upwardBowlingLength;
         bowlingHeightGlobal = 0;
 
 		float endHeight = findUpwardBowlingHeight(xyAngleUpwardGlobal, upwardBowlingLength);

@@ -1,5 +1,6 @@
 // Stand-in for the Google Mobile Ads SDK (ad service: plain stand-in). Ads are "loaded" at once;
-// showing and hiding print one line on the host's output.
+// showing and hiding print one line on the host's output. An interstitial object shows one ad:
+// once shown it loads no other, as in the SDK.
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
@@ -32,17 +33,18 @@ namespace GoogleMobileAds.Api
 
     public class InterstitialAd
     {
-        bool loaded;
+        bool loaded, shown;
 
         public InterstitialAd(string adUnitId) { }
 
-        public void LoadAd(AdRequest request) => loaded = true;
+        public void LoadAd(AdRequest request) => loaded = !shown;
 
         public void Show()
         {
             if (!loaded)
                 return;
             loaded = false;
+            shown = true;
             Host.show("ad: interstitial shown");
         }
     }

@@ -290,15 +290,18 @@ public class JobTests
         Assert.InRange(ball.transform.localPosition.y, -0.01f, 0.01f);
         Game.frames(100);
         Assert.False(ball.bowlingGlobal);
+        Assert.Equal(20, ball.transform.localPosition.x, 0.01f);
         Game.run("UpdatedBall.callInitializeUpwardBowling");
         Assert.True(ball.bowlingGlobal);
         Assert.Equal(12, ball.initialXGlobal);
         Game.run("UpdatedBall.callInitializeSix");
         Assert.Equal(0, ball.initialXGlobal);
         Assert.Equal(80, ball.pitchingLengthGlobal);
+        ball.releasePointGlobal = new Vector3(10, 2, 0);
+        ball.pitchingPointGlobal = Vector3.zero;
         Game.run("wait 2", "UpdatedBall.callInitializeBowling", "wait 0.02");
-        Assert.InRange(ball.transform.localPosition.x, 0, 6);
-        Game.until(() => ball.transform.localPosition.x >= 11.99f, 100);
+        Assert.InRange(ball.transform.localPosition.x, 4, 10);
+        Game.until(() => ball.transform.localPosition.x <= 0.01f, 100);
     }
 
     [Fact]

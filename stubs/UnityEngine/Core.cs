@@ -106,6 +106,8 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) => Host.startCoroutine(this, routine);
 
+        public void StopAllCoroutines() => Host.stopCoroutines(this);
+
         public void Invoke(string methodName, float time) => Host.invoke(this, methodName, time, -1);
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>

@@ -139,7 +139,7 @@ namespace UnityEngine
                 behaviour.call("Update");
 
             foreach (var routine in routines.ToList())
-                if (!routine.endOfFrame && due(routine))
+                if (!routine.endOfFrame && due(routine) && routines.Contains(routine))
                     resume(routine);
             foreach (var timer in timers.ToList())
                 if (timer.time <= Time.time + 1e-4f && alive(timer.owner))
@@ -159,7 +159,7 @@ namespace UnityEngine
             }
             guiOwner = null;
             foreach (var routine in routines.ToList())
-                if (routine.endOfFrame)
+                if (routine.endOfFrame && routines.Contains(routine))
                     resume(routine);
 
             foreach (var obj in destroyQueue.ToList())
@@ -278,6 +278,8 @@ namespace UnityEngine
             resume(routine);
             return new Coroutine();
         }
+
+        internal static void stopCoroutines(MonoBehaviour owner) => routines.RemoveAll(r => r.owner == owner);
 
         static bool due(Routine routine) =>
             routine.operation != null ? routine.operation.isDone
