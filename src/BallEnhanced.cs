@@ -483,38 +483,27 @@ public class BallEnhanced : MonoBehaviour
         switch (deliveryIndex)
         {
             case 0:
-                Projectile projectile = new Projectile(new Vector3(14.92f,0.33f,-11.57f), 0.2617994f, Mathf.PI/2+Mathf.PI/2, 70, 0.25f);
-
-                projectileList.Add(projectile);
+                projectileList.Add(new Projectile(new Vector3(14.92f,0.33f,-11.57f), 0.2617994f, Mathf.PI, 70, 0.25f));
                 limitIndex = -2;
                 break;
             case 1:
-                Projectile projectile2 = new Projectile(new Vector3(14.92f, 0.33f, -11.47f), 0.2617994f, 2.8797932f, 70, 0.25f);
-                projectileList.Add(projectile2);
+                projectileList.Add(new Projectile(new Vector3(14.92f, 0.33f, -11.47f), 0.2617994f, 2.8797932f, 70, 0.25f));
                 limitIndex = -2;
                 break;
             case 2:
-                Projectile projectile3 = new Projectile(new Vector3(14.92f, 0.33f, -11.57f), 0.2617994f, 3.4906585f, 70, 0.25f);
-
-                projectileList.Add(projectile3);
+                projectileList.Add(new Projectile(new Vector3(14.92f, 0.33f, -11.57f), 0.2617994f, 3.4906585f, 70, 0.25f));
                 limitIndex = -2;
                 break;
             case 3:
-                Projectile projectile4 = new Projectile(new Vector3(16f, 0.9f, -11.4f), 0.2617994f, 2.0943952f, 70, 0.25f);
-
-                projectileList.Add(projectile4);
+                projectileList.Add(new Projectile(new Vector3(16f, 0.9f, -11.4f), 0.2617994f, 2.0943952f, 70, 0.25f));
                 limitIndex = -2;
                 break;
             case 4:
-                Projectile projectile5 = new Projectile(new Vector3(14.92f, 0.775f, -11.6f), 0.2617994f, 3.8397243f, 70, 0.25f);
-
-                projectileList.Add(projectile5);
+                projectileList.Add(new Projectile(new Vector3(14.92f, 0.775f, -11.6f), 0.2617994f, 3.8397243f, 70, 0.25f));
                 limitIndex = -2;
                 break;
             case 5:
-                Projectile projectile6 = new Projectile(new Vector3(14.92f, 0.33f, -11.57f), 0.2617994f, 5.2359877f, 70, 0.25f);
-
-                projectileList.Add(projectile6);
+                projectileList.Add(new Projectile(new Vector3(14.92f, 0.33f, -11.57f), 0.2617994f, 5.2359877f, 70, 0.25f));
                 limitIndex = -2;
                 break;
         }        

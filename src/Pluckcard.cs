@@ -21,12 +21,12 @@ public class Pluckcard : MonoBehaviour
 	{
 		for( int i = 0; i < sixs.Length; i++ )
 		{
-			sixs[i].SetActive(false); ;
+			sixs[i].SetActive(false);
 
 		}
 		for( int i = 0; i < sixs.Length; i++ )
 		{
-			sixs[i].SetActive(true); ;
+			sixs[i].SetActive(true);
 
 		}
 	}
@@ -34,12 +34,12 @@ public class Pluckcard : MonoBehaviour
 	{
 		for( int i = 0; i < fours.Length; i++ )
 		{
-			fours[i].SetActive(false); ;
+			fours[i].SetActive(false);
 
 		}
 		for( int i = 0; i < fours.Length; i++ )
 		{
-			fours[i].SetActive(true); ;
+			fours[i].SetActive(true);
 
 		}
 	}
