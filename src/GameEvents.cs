@@ -22,9 +22,9 @@ public class GameEvents : MonoBehaviour {
 		}
 		transparentBg.SetActive(true);
 		displayObject.SetActive (true);
-		AnimatorStateInfo temp = displayObject.GetComponent<Animator> ().GetCurrentAnimatorStateInfo (0);
+		AnimatorStateInfo stateInfo = displayObject.GetComponent<Animator> ().GetCurrentAnimatorStateInfo (0);
 		StopAllCoroutines ();
-		StartCoroutine (resetAnimation (temp.length));
+		StartCoroutine (resetAnimation (stateInfo.length));
 	}
 
 	IEnumerator resetAnimation(float time){

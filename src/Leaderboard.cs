@@ -30,10 +30,10 @@ public class Leaderboard : MonoBehaviour
         }
         
         for (int i = 0; i < LoginScript.topperList.Count; i++) { 
-            GameObject dummy = Instantiate(playerCardPrefab);
-            dummy.transform.SetParent(topperParent.transform, false);
+            GameObject playerCard = Instantiate(playerCardPrefab);
+            playerCard.transform.SetParent(topperParent.transform, false);
             Player top = LoginScript.topperList[i];
-            dummy.GetComponent<SetTopper>().setData(top.name, top.proPic, top.runs, top.sixes, top.fours, top.balls);
+            playerCard.GetComponent<SetTopper>().setData(top.name, top.proPic, top.runs, top.sixes, top.fours, top.balls);
         }
         // Runs by method name after 0.2 s, so renaming setList breaks it silently.
         Invoke("setList", 0.2f);

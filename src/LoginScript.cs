@@ -320,9 +320,9 @@ public class LoginScript : MonoBehaviour
 			if(fromQuit){
 				scoreController.gamesCount=scoreController.gamesCount+scoreController.gamesCountExtra;
 					if(firebaseUID!=""){
-						Dictionary< String, System.Object > numberOfGamesP = new Dictionary< String, System.Object >();
-						numberOfGamesP.Add("numberOfGames",scoreController.gamesCount);
-						reference.Child(LeaderboardDBKey).Child(firebaseUID).UpdateChildrenAsync(numberOfGamesP);
+						Dictionary< String, System.Object > numberOfGames = new Dictionary< String, System.Object >();
+						numberOfGames.Add("numberOfGames",scoreController.gamesCount);
+						reference.Child(LeaderboardDBKey).Child(firebaseUID).UpdateChildrenAsync(numberOfGames);
 					}
 					scoreController.gamesCountExtra=0;
 					PlayerPrefs.SetInt("gamesCountExtra",0);
@@ -447,7 +447,7 @@ public class LoginScript : MonoBehaviour
 							print("F_FB#################################################NAME : "+name+" runs : "+runs);
 							 playerGlobal = new Player(name,uid,email,proPic,runs,balls,sixes,fours);
 							 valueAssigned=true;
-							float strikeRate=((float)runs/(float)balls)*100.0f;
+							float strikeRate=(float)runs/balls*100.0f;
 							UnityMainThreadDispatcher.Instance().Enqueue(() =>
 						{
 							beatScreen.setBeatdata(runs,balls,strikeRate,sixes,fours,proPic);

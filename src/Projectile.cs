@@ -151,9 +151,9 @@ public class Projectile : MonoBehaviour
 
     private float findInitialVelocity()
     {
-        float n = 9.8f * xLength * xLength;
-        float deno = cosSquareXYAngle * (xLength * tanXYAngle + initialHeight - finalHeight);
-        return Mathf.Sqrt(n / deno);
+        float numerator = 9.8f * xLength * xLength;
+        float denominator = cosSquareXYAngle * (xLength * tanXYAngle + initialHeight - finalHeight);
+        return Mathf.Sqrt(numerator / denominator);
     }
 
     private float findInitialZ()

@@ -122,7 +122,7 @@ public class ScoreController : MonoBehaviour
 
         // Runs per 100 balls, e.g. 30 runs off 20 balls gives 150. With zero balls float division
         // gives NaN or Infinity rather than throwing.
-        float strikeRate = ((float)globalScore)/((float)numberOfBalls)*100;
+        float strikeRate = (float)globalScore/numberOfBalls*100;
 
         gameOverStrikeRate.text = strikeRate+"";
 
@@ -231,7 +231,7 @@ public class ScoreController : MonoBehaviour
     /// </summary>
     public void incrementScore(int increasedScore)
     {
-        globalScore = globalScore + (long)increasedScore;
+        globalScore = globalScore + increasedScore;
         scoreText.text = globalScore.ToString();
         scoreTextDuplicate.text = globalScore.ToString();
         if(increasedScore > 0){

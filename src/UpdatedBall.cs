@@ -55,8 +55,8 @@ public class UpdatedBall : MonoBehaviour
 
         initial_z = transform.localPosition.z;
         print("Sin30 " + Mathf.Asin(0.5f) * Mathf.Rad2Deg);
-        float temp = 30 * Mathf.Deg2Rad;
-        print("3D Vector " + findVector3FromAngles(Vector3.zero, temp, temp, 5));
+        float angle = 30 * Mathf.Deg2Rad;
+        print("3D Vector " + findVector3FromAngles(Vector3.zero, angle, angle, 5));
 
     }
 
@@ -250,8 +250,7 @@ public class UpdatedBall : MonoBehaviour
         float z = magnitude * Mathf.Sin(xzAngle) * Mathf.Cos(yzAngle);
         float y = magnitude * Mathf.Sin(yzAngle);
 
-        Vector3 resultant = new Vector3(x, y, z);
-        return resultant;
+        return new Vector3(x, y, z);
     }
     /// <summary>
     /// The end height equals the straight-line rise tan(angle)·length, so findInitialVelocity
